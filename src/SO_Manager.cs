@@ -163,6 +163,9 @@ public class SO_Manager : Manager
 
     public void ShutDown()
     {
+        ClosePc();
+        MyAudio.clip = _SoundShutdown;
+        MyAudio.Play();
     }
 
     public void OpenMailRead(Mail mailOpen)

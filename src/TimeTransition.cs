@@ -80,7 +80,9 @@ public class TimeTransition : MonoBehaviour {
 
     public void IniTime()
     {
-      
+        h = DateTime.Now.Hour;
+        m = DateTime.Now.Minute;
+        StartCoroutine(Count());
     }
 
     IEnumerator Count()
