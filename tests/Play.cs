@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -23,23 +24,31 @@ public abstract class Play : IDisposable
 
     public void Dispose() => Console.SetOut(console);
 
-    /// <summary>Runs the commands and returns what they printed (sounds, shows).</summary>
+    /// <summary>Runs the commands and returns the sounds they played, one a line.</summary>
     protected string Do(params string[] commands)
     {
         heard.GetStringBuilder().Clear();
         foreach (string c in commands) GameScene.Command(c);
-        return heard.ToString();
+        return string.Join(" ", heard.ToString().Split('\n').Where(l => l.StartsWith("sound: ")).Select(l => l.Substring(7).Trim()));
     }
 
-    /// <summary>A new game without the intro, in English, at the event chosen in the options.</summary>
-    protected string StartAt(int e) =>
-        Do("key Space", "key Tab", "IntroToggle isOn false", $"EventDropdown value {e}", "GameManager StartGame EN", "wait 2");
+    /// <summary>A new game without the intro, in English, at the event chosen in the options;
+    /// the click closes Clarisse's line.</summary>
+    protected void StartAt(int e, string language = "EN") =>
+        Do("key Space", "key Tab", "IntroToggle isOn false", $"EventDropdown value {e}", "GameManager StartGame " + language, "wait 2", "down", "up");
 
-    protected static bool Shown(string name)
-    {
-        try { GameScene.Find(name); return true; }
-        catch (ArgumentException) { return false; }
-    }
+    protected static bool Shown(string name) => Walk().Any(g => g.name == name && g.activeInHierarchy);
 
-    protected static string TextOf(string name) => GameScene.Find(name).GetComponent<Text>().text;
+    /// <summary>Any object of that name, shown or not.</summary>
+    protected static GameObject Any(string name) => Walk().First(g => g.name == name);
+
+    static System.Collections.Generic.IEnumerable<GameObject> Walk() =>
+        Host.roots.SelectMany(r => Descendants(r.transform)).Select(t => t.gameObject);
+
+    static System.Collections.Generic.IEnumerable<Transform> Descendants(Transform t) =>
+        new[] { t }.Concat(Enumerable.Range(0, t.childCount).SelectMany(i => Descendants(t.GetChild(i))));
+
+    protected static string TextOf(string name) => Any(name).GetComponent<Text>().text;
+    protected static string SpriteOf(string name) => Any(name).GetComponent<Image>().sprite.name;
+    protected static Animator AnimOf(string name) => Any(name).GetComponent<Animator>();
 }
