@@ -35,7 +35,7 @@ public abstract class Play : IDisposable
     /// <summary>A new game without the intro, in English, at the event chosen in the options;
     /// the click closes Clarisse's line.</summary>
     protected void StartAt(int e, string language = "EN") =>
-        Do("key Space", "key Tab", "IntroToggle isOn false", $"EventDropdown value {e}", "GameManager StartGame " + language, "wait 2", "down", "up");
+        Do("key Space", "key Tab", "IntroToggle isOn false", $"EventDropdown value {e}", "GameManager StartGame " + language, "wait 2", "down", "up", "wait 1");
 
     protected static bool Shown(string name) => Walk().Any(g => g.name == name && g.activeInHierarchy);
 
@@ -48,7 +48,7 @@ public abstract class Play : IDisposable
     static System.Collections.Generic.IEnumerable<Transform> Descendants(Transform t) =>
         new[] { t }.Concat(Enumerable.Range(0, t.childCount).SelectMany(i => Descendants(t.GetChild(i))));
 
-    protected static string TextOf(string name) => Any(name).GetComponent<Text>().text;
+    protected static string TextOf(string name, int skip = 0) => Walk().Where(g => g.name == name).ElementAt(skip).GetComponent<Text>().text;
     protected static string SpriteOf(string name) => Any(name).GetComponent<Image>().sprite.name;
     protected static Animator AnimOf(string name) => Any(name).GetComponent<Animator>();
 }
