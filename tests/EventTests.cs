@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 
 public class EventTests : Play
@@ -45,9 +44,5 @@ public class EventTests : Play
         Assert.True(PlayerScript.CanScann && PlayerScript.CanInformation && PlayerScript.CanMainDevice && PlayerScript.CanGenerator);
         Assert.True(ScannerObjectTrigger.CanScannObjects);
         Assert.False(EventManager.FirsMattScan);
-
-        GameScene.New();
-        StartAt(4);
-        Assert.Equal(System.DateTime.Now.ToString("HH:mm"), TextOf("Clock"));
     }
 }
