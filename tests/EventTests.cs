@@ -10,7 +10,7 @@ public class EventTests : Play
     [InlineData(4, "The day is over. See you tomorrow.")]
     public void EachEvent_ClarisseSaysItsLineUntilTheClick(int e, string line)
     {
-        Do("key Space", "key Tab", "IntroToggle isOn false", $"EventDropdown value {e}", "GameManager StartGame EN", "wait 2");
+        Begin(e);
         Assert.Equal(line, TextOf("ClarisseText"));
         Assert.Equal("Clarisse", SpriteOf("ClarisseIcon"));
         Assert.True(AnimOf("ButtonAnim").GetBool("On"));

@@ -32,10 +32,17 @@ public abstract class Play : IDisposable
         return string.Join(" ", heard.ToString().Split('\n').Where(l => l.StartsWith("sound: ")).Select(l => l.Substring(7).Trim()));
     }
 
-    /// <summary>A new game without the intro, in English, at the event chosen in the options;
-    /// the click closes Clarisse's line.</summary>
-    protected void StartAt(int e, string language = "EN") =>
-        Do("key Space", "key Tab", "IntroToggle isOn false", $"EventDropdown value {e}", "GameManager StartGame " + language, "wait 2", "down", "up", "wait 1");
+    /// <summary>A new game without the intro, in English, at the event chosen in the options,
+    /// as Clarisse says its line; returns the sounds.</summary>
+    protected string Begin(int e) =>
+        Do("key Space", "key Tab", "IntroToggle isOn false", $"EventDropdown value {e}", "GameManager StartGame EN", "wait 2");
+
+    /// <summary>As Begin; then the click closes Clarisse's line.</summary>
+    protected void StartAt(int e)
+    {
+        Begin(e);
+        Do("down", "up", "wait 1");
+    }
 
     protected static bool Shown(string name) => Walk().Any(g => g.name == name && g.activeInHierarchy);
 

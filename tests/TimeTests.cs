@@ -6,7 +6,7 @@ public class TimeTests : Play
     [Fact]
     public void NewDay_ShowsNowAMinuteLaterThenEightAndEnds()
     {
-        Do("key Space", "key Tab", "IntroToggle isOn false", "EventDropdown value 4", "GameManager StartGame EN", "wait 2");
+        Begin(4);
         DateTime now = DateTime.Now;
         Assert.Equal(now.ToString("HH:mm"), TextOf("Clock"));
         Do("wait 1");
