@@ -4,8 +4,7 @@ public class ScannerMainDeviceTrigger : ScannerObjectTrigger
 {
     public GameObject MainDevicePanel;
     /// <summary>
-    /// Set only in OnPointerEnter; OnClick plays on it, so a hover that passed the checks must come
-    /// before the click.
+    /// Set only in OnPointerEnter.
     /// </summary>
     private Animator MyAnim;
 
@@ -121,9 +120,7 @@ public class ScannerMainDeviceTrigger : ScannerObjectTrigger
                 ObjectName = name;
 
                 CurrentAnimator = GetComponentInParent<Animator>();
-                // Plays on MyAnim from OnPointerEnter, the same parent Animator as CurrentAnimator
-                // when the hover was on this object.
-                MyAnim.Play("Escaner_Barrido");
+                CurrentAnimator.Play("Escaner_Barrido");
 
                 // The device sweep waits 4 s, twice as long as other objects, before the scan is
                 // sent.

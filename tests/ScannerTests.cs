@@ -173,6 +173,16 @@ public class ScannerTests : Play
     }
 
     [Fact]
+    public void MainDevice_ScansOnAClickAfterAHoverThatAnotherScanHeldBack()
+    {
+        StartAt(3);
+        Do("Player SwitchScannerMode", "Arm OnClick", "MainDevice OnPointerEnter", "wait 2", "Player CloseScannerTextPanel", "wait 1", "MainDevice OnClick");
+        Assert.Equal("Escaner_Barrido", AnimOf("MainDeviceAnim").state);
+        Do("wait 4");
+        Assert.Equal("Main device: waiting for its loads.", TextOf("ClarisseText"));
+    }
+
+    [Fact]
     public void ClarisseButton_OpensOnHoverClosesOnExitAndHighlights()
     {
         StartAt(1);
