@@ -117,9 +117,9 @@ public class Mail : Manager {
         //RESTO
         else
         {
+            if (Unread) EventManager.nMessageUnRead--;
             Unread = false;
             GetComponent<Image>().sprite = MailLeido;
-            EventManager.nMessageUnRead--;
 
             _EventManager.RefreshMails();
             _SO_Manager.OpenMailRead(this);

@@ -67,6 +67,9 @@ public class PcTests : Play
         Assert.Equal("1", TextOf("UnreadCount"));
         Assert.False(EventManager.JackBlowMailOpen);
 
+        Do("PC BackMailRead", "Mail3 OpenMail");
+        Assert.Equal("1", TextOf("UnreadCount"));
+
         Do("PC BackMailRead", "Mail2 OpenMail");
         Assert.Equal("AliceIcon", SpriteOf("Icon"));
         Assert.False(EventManager.Mail_Alice_1);
