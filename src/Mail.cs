@@ -91,13 +91,14 @@ public class Mail : Manager {
         //ALICE
         if (Remitente == "Dr. Alice Brook")
         {
-            // The Alice branch clears its own flag but leaves nMessageUnRead and the list
-            // untouched.
+            // The Alice branch also clears her own flag.
             EventManager.Mail_Alice_1 = false;
 
+            if (Unread) EventManager.nMessageUnRead--;
             Unread = false;
             GetComponent<Image>().sprite = MailLeido;
 
+            _EventManager.RefreshMails();
             _SO_Manager.OpenMailRead(this);
         }
         //JACK

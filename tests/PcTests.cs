@@ -72,6 +72,7 @@ public class PcTests : Play
 
         Do("PC BackMailRead", "Mail2 OpenMail");
         Assert.Equal("AliceIcon", SpriteOf("Icon"));
+        Assert.Equal("0", TextOf("UnreadCount"));
         Assert.False(EventManager.Mail_Alice_1);
     }
 
