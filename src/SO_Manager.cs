@@ -172,7 +172,7 @@ public class SO_Manager : Manager
     {
         MailOpen = mailOpen;
         // The read panel copies the mail's answered flag so it can show the right reply state.
-        PanelMailsReads.GetComponent<MailReadScript>().Answered = (MailOpen).Answered;
+        PanelMailsReads.GetComponent<MailReadScript>().Answered = MailOpen.Answered;
         // Children 3 and 4 of the read panel are hidden on every open so nothing from the last
         // mail stays visible.
         PanelMailsReads.transform.GetChild(3).gameObject.SetActive(false);
@@ -214,9 +214,9 @@ public class SO_Manager : Manager
 
     public void Send()
     {
-        (MailOpen).Answered = true;
+        MailOpen.Answered = true;
         PanelMailsReads.GetComponent<MailReadScript>().Answered = true;
-        (MailOpen).AnswerSend = PanelMailsReads.GetComponent<MailReadScript>().TextAnswer.text;
+        MailOpen.AnswerSend = PanelMailsReads.GetComponent<MailReadScript>().TextAnswer.text;
         MyAudio.clip = _SoundRespuestaEmail;
         MyAudio.Play();
         PanelMails.transform.position = PanelMailsReads.transform.position;
