@@ -47,8 +47,7 @@ public class Mail : Manager {
             GetComponent<Image>().sprite = MailLeido;
         }
 
-        Text _text = GetComponentInChildren<Text>();
-        _text.text = Remitente + " - " + Date;
+        GetComponentInChildren<Text>().text = Remitente + " - " + Date;
     }
 
     public void OpenMail()

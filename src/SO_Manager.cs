@@ -30,7 +30,6 @@ public class SO_Manager : Manager
     public GameObject PanelProjectOpen;
     Mail MailOpen;
     public Text Hour;
-    string _Time;
     void Awake()
     {
         _SO_Manager = this;
@@ -42,8 +41,7 @@ public class SO_Manager : Manager
     void Update()
     {
         // Shows the local system time as two-digit hours and minutes, e.g. 9:05 becomes "09:05".
-        _Time = string.Format("{0:D2}:{1:D2}",DateTime.Now.Hour,DateTime.Now.Minute);
-        Hour.text = _Time;
+        Hour.text = string.Format("{0:D2}:{1:D2}",DateTime.Now.Hour,DateTime.Now.Minute);
     }
 
     public void OpenMails()

@@ -27,15 +27,13 @@ public class TimeTransition : MonoBehaviour {
     /// </summary>
     IEnumerator Transition()
     {
-        string temp = string.Empty;
         
         
         
         h = DateTime.Now.Hour;
         m = DateTime.Now.Minute;
         // D2 pads both fields, so 9:05 shows as "09:05".
-        temp = String.Format("{0:D2}:{1:D2}",h,m);
-        TimeAnimator.GetComponent<Text>().text = temp;
+        TimeAnimator.GetComponent<Text>().text = String.Format("{0:D2}:{1:D2}",h,m);
         yield return new WaitForSeconds(1);
         TimeAnimator.Play("TextFadeIn");
 
@@ -53,8 +51,7 @@ public class TimeTransition : MonoBehaviour {
                 h++;
         }
 
-        temp = String.Format("{0:D2}:{1:D2}", h, m);
-        TimeAnimator.GetComponent<Text>().text = temp;
+        TimeAnimator.GetComponent<Text>().text = String.Format("{0:D2}:{1:D2}", h, m);
         yield return new WaitForSeconds(3f);
 
         TimeAnimator.Play("TextFadeOut");
