@@ -9,15 +9,15 @@ public class MailInboxScript : Manager {
     /// </summary>
     public void GenerateMail(string remitente, int n) {
         Transform _Mail = transform.GetChild(transform.childCount - 1);
-        Mail _Script = _Mail.GetComponent<Mail>();
+        Mail _MailScript = _Mail.GetComponent<Mail>();
 
         // Any Status other than "Unread" makes a read mail.
-        _Script.Unread = _TextManager.GetTextMails("Mails", remitente + '_' +  n, "Status") == "Unread";
-        _Script.Remitente = _TextManager.GetTextMails("Mails", remitente + '_' + n, "Remitente");
-        _Script.Date = _TextManager.GetTextMails("Mails", remitente + '_' + n, "Date");
-        _Script.Message = _TextManager.GetTextMails("Mails", remitente + '_' + n, "Message");
+        _MailScript.Unread = _TextManager.GetTextMails("Mails", remitente + '_' +  n, "Status") == "Unread";
+        _MailScript.Remitente = _TextManager.GetTextMails("Mails", remitente + '_' + n, "Remitente");
+        _MailScript.Date = _TextManager.GetTextMails("Mails", remitente + '_' + n, "Date");
+        _MailScript.Message = _TextManager.GetTextMails("Mails", remitente + '_' + n, "Message");
 
-        _Script.Create();
+        _MailScript.Create();
 
         _Mail.GetComponent<Image>().color = new Color(1, 1, 1, 1);
         _Mail.SetAsFirstSibling();

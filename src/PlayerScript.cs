@@ -63,27 +63,27 @@ public class PlayerScript : Manager
         ScannerButton.GetComponent<Image>().sprite = Normal;
         ScannerMode = true;
         PanelScanner.SetActive(true);
-        EdgeFilterScript f = Camera.main.GetComponent<EdgeFilterScript>();
-        f.enabled = true;
+        EdgeFilterScript edgeFilter = Camera.main.GetComponent<EdgeFilterScript>();
+        edgeFilter.enabled = true;
         // Sets the edge filter's green boost to 1.5 on entry.
-        f.GreenAmplifier = 1.5f;
+        edgeFilter.GreenAmplifier = 1.5f;
         _CursorScannerScript.SetActive(true);
         Cursor.visible = false;
         Activate();
     }
-    IEnumerator ActivateScann(EdgeFilterScript scanner)
+    IEnumerator ActivateScann(EdgeFilterScript edgeFilter)
     {
         float t = 0;
         while(t < 2)
         {
             // Adds the elapsed time each frame, so the boost keeps growing for two seconds, then
             // is fixed at 2.
-            scanner.GreenAmplifier += t;
+            edgeFilter.GreenAmplifier += t;
             yield return null;
             t += Time.deltaTime;
         }
         Activate();
-        scanner.GreenAmplifier = 2f;
+        edgeFilter.GreenAmplifier = 2f;
 
     }
     public void DisableScannerMode()

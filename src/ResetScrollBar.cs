@@ -13,19 +13,19 @@ public class ResetScrollBar : MonoBehaviour
 
         if(_Texts.Length > 0)
         {
-            for (int temp = 0; temp < _Texts.Length; temp++)
+            for (int i = 0; i < _Texts.Length; i++)
             {
-                _TextPositions[temp] = _Texts[temp].position.y;
+                _TextPositions[i] = _Texts[i].position.y;
             }
         }
     }
 
     public void ResetPosition()
     {
-        for (int temp = 0; temp < _Texts.Length; temp++)
+        for (int i = 0; i < _Texts.Length; i++)
         {
             // Z is set to 0 rather than kept.
-            _Texts[temp].position = new Vector3(_Texts[temp].position.x, _TextPositions[temp], 0);
+            _Texts[i].position = new Vector3(_Texts[i].position.x, _TextPositions[i], 0);
         }
     }
 }
